@@ -515,6 +515,7 @@ namespace Ixlelin.UserPanel
             objCondition.Equals("UID_CODE", _Entity.UID_CODE);
             objCondition.Equals("LANG_CODE", _Entity.LANG_CODE);
             objCondition.Equals("LABEL_ID", _Entity.LABEL_ID);
+            _DataPermission.TABLE_NAME = "ZULABELM";
             _DataPermission.UpdateCondition(objCondition);
 
             EntityObject o = Trans.RetrieveEntity(objRetrieveEntity);
