@@ -1,0 +1,8 @@
+using Ixlelin.Framework.Business;
+
+namespace Ixlelin.Framework.UI
+{
+	public class WebFloatBox : AComponent
+	{
+	}
+}
