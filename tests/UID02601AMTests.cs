@@ -144,6 +144,9 @@ namespace Ixlelin.Tests
 			Assert.Equal(2, objEntity.Wxf.ROWS.Count);
 			Assert.Equal("lbl_UZCHG_DATE", objEntity.Wxf.ROWS[0]["LABEL_ID"]);
 			Assert.Equal(new UID02601AE { UID_CODE = "UID02601A", LANG_CODE = "EN", LABEL_ID = "lbl_UZCHG_DATE" }.PK_DATA, objEntity.Wxf.ROWS[0]["PK_DATA"]);
+			objArgs.Top = 12;
+			objArgs.Data["V1"] = "";
+			Assert.Equal(13, Logic("ADMIN").Search(objArgs, new UID02601AE()).Wxf.ROWS.Count);
 		}
 
 		[Fact]

@@ -183,7 +183,7 @@ namespace Ixlelin.UserPanel
             //查詢
             QueryRows objQueryRows = new QueryRows(Trans);
 			objQueryRows.CommandText = objZZQLite.SQLStatement;
-            objQueryRows.Top = 10;
+            objQueryRows.Top = objSQL.Restrict;
             objQueryRows.Open();
 
             //定義wxf表頭檔
