@@ -284,11 +284,11 @@ namespace Ixlelin.UserPanel
 				{
 					objWebControl = new WebDateBox();
 				}
-				else if (objContxt.getValue("CDF_CODE") == "L")
+				else if (objContxt.getValue("CDF_TP_CODE") == "L")
 				{
 					objWebControl = new WebCheckBox();
 				}
-				else if (objContxt.getValue("CDF_CODE") == "N")
+				else if (objContxt.getValue("CDF_TP_CODE") == "N")
 				{
 					objWebControl = new WebFloatBox();
 				}
