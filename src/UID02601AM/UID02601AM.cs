@@ -189,9 +189,8 @@ namespace Ixlelin.UserPanel
             //定義wxf表頭檔
             Wxf objWxf = new Wxf();
             objWxf.XDeclareStart();
-            foreach (AttributeMapping objCol in objZZQLite.AttributeMappings)
+            foreach (AttributeMapping objColumn in objZZQLite.AttributeMappings)
             {
-                AttributeMapping objColumn = objCol;
                 objWxf.XDeclare(objColumn);
             }
             objWxf.XDeclareFinal();
@@ -205,9 +204,8 @@ namespace Ixlelin.UserPanel
                 objWxf.AddNew();
 
                 int i = 0;
-                foreach (AttributeMapping objCol in objZZQLite.AttributeMappings)
+                foreach (AttributeMapping objColumn in objZZQLite.AttributeMappings)
                 {
-                    AttributeMapping objColumn = objCol;
                     Object _value = objQueryRows[i];
 
                     objWxf[objColumn.Name] = _value;
