@@ -383,7 +383,7 @@ namespace Ixlelin.UserPanel
 
 			objXDepend.Process();
 			oXForm.AddXDepend(objXDepend.Depends);					//Add XDepend
-			oWindow.AddWebForm((Ixlelin.Framework.Business.AComponent)oXForm);
+			oWindow.AddWebForm(oXForm);
 
 			_WebCellsPanel.ZZMUKI_EDITION = IXLELIN_EDITION;
 			_WebCellsPanel.Name			= "Wxf";
