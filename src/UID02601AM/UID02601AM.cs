@@ -615,7 +615,7 @@ namespace Ixlelin.UserPanel
             return _Entity;
         }
 
-        public UID02601AE UserDefine(XEventArgs cMethod, UID02601AE _Entity)
+        public UID02601AE UserDefine(XEventArgs objEventArgs, UID02601AE _Entity)
         {
             return _Entity;
         }
