@@ -255,7 +255,6 @@ namespace Ixlelin.UserPanel
         {
             _UID02601AV.OnInit(objHttpContext);
             DbName = _UID02601AV.DbName;
-            DbName = _UID02601AV.DbName;
             ZZEventArgs = _UID02601AV.ZZEventArgs;
             ZZVIEW_STATUS_CODE = _UID02601AV.ZZVIEW_STATUS_CODE;
             _UID02601AM.ZZLOGON_ID = _UID02601AV.ZZLOGON_ID;
